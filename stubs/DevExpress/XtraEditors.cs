@@ -17,14 +17,11 @@ namespace DevExpress.XtraEditors
 
     public class PanelControl : Panel, ISupportInitialize
     {
-        private BorderStyles _borderStyle;
-
         public new BorderStyles BorderStyle
         {
-            get { return _borderStyle; }
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
             set
             {
-                _borderStyle = value;
                 base.BorderStyle = value == BorderStyles.NoBorder
                     ? System.Windows.Forms.BorderStyle.None
                     : System.Windows.Forms.BorderStyle.FixedSingle;

@@ -76,7 +76,6 @@ namespace DevExpress.XtraTreeList
 
     public class TreeList : ListView, ISupportInitialize
     {
-        private BorderStyles _borderStyle;
         private object _dataSource;
         private bool _initializing;
         private int _lockCount;
@@ -109,10 +108,9 @@ namespace DevExpress.XtraTreeList
 
         public new BorderStyles BorderStyle
         {
-            get { return _borderStyle; }
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
             set
             {
-                _borderStyle = value;
                 base.BorderStyle = value == BorderStyles.NoBorder
                     ? System.Windows.Forms.BorderStyle.None
                     : System.Windows.Forms.BorderStyle.Fixed3D;
