@@ -75,7 +75,16 @@ namespace Mam.Server
         {
             lock (_materials)
             {
-                return _materials.Where(match).Select(m => Parse(Format(m))).ToList();
+                return _materials.Where(match).Select(m => new Material
+                {
+                    Id = m.Id,
+                    ParentMatId = m.ParentMatId,
+                    Name = m.Name,
+                    Type = m.Type,
+                    State = m.State,
+                    SourceFile = m.SourceFile,
+                    Size = m.Size,
+                }).ToList();
             }
         }
 
