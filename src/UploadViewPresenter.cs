@@ -44,20 +44,20 @@ namespace MamClient2.UploadPart
         }
 
         /// <summary>
-        /// Keys are per user, so another user signing in does not inherit the schedule. The names
-        /// say download, but the upload timer reads them.
+        /// Keys are per user, so another user signing in does not inherit the schedule. The key
+        /// values say download, but the upload timer reads them.
         /// </summary>
         bool EnableTimer
         {
             get
             {
-                var obj = WorkItem.State["DownloadEnableTimer" + GlobalInfos.CurrentUserId];
+                var obj = WorkItem.State[Constants.StateNames.UploadEnableTimer + GlobalInfos.CurrentUserId];
                 // A missing entry means the timer is off.
                 return obj != null && (bool)obj;
             }
             set
             {
-                WorkItem.State["DownloadEnableTimer" + GlobalInfos.CurrentUserId] = value;
+                WorkItem.State[Constants.StateNames.UploadEnableTimer + GlobalInfos.CurrentUserId] = value;
             }
         }
 
@@ -65,7 +65,7 @@ namespace MamClient2.UploadPart
         {
             get
             {
-                var obj = WorkItem.State["DownloadActTime" + GlobalInfos.CurrentUserId];
+                var obj = WorkItem.State[Constants.StateNames.UploadActTime + GlobalInfos.CurrentUserId];
 
                 // A missing time counts as now, so an enabled timer fires on the next tick after
                 // it.
@@ -76,7 +76,7 @@ namespace MamClient2.UploadPart
             }
             set
             {
-                WorkItem.State["DownloadActTime" + GlobalInfos.CurrentUserId] = value;
+                WorkItem.State[Constants.StateNames.UploadActTime + GlobalInfos.CurrentUserId] = value;
             }
         }
 
