@@ -328,9 +328,8 @@ namespace MamClient2.UploadPart
                 {
                     MaterialSelected(this, new MamEventArgs<Material>(mat));
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    e.GetHashCode();
                     throw;
                 }
             }
